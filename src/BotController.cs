@@ -18,9 +18,9 @@ public class BotController : ActiveObject
     public bool neverTurnBack;
     private Vector3 liftPosition;
     public HealthBar healthBar;
-    public BulletDamage bulletDamage;
-    public BulletSpeed bulletSpeed;
-    public TimeBetweenShots timeBetweenShots;
+    public BulletDamagePickup bulletDamage;
+    public BulletSpeedPickup bulletSpeed;
+    public TimeBetweenShotsPickup timeBetweenShots;
 
     // Start is called before the first frame update
     void Start()

@@ -10,7 +10,7 @@ public class EnemyTurretController : ActiveObject
     public TurretBoundaryController boundary; //boundary between now and respawning
     public TurretGunController gunController; //turret guns include scan boundaries
 
-    private ScrapHealth scrap;
+    private ScrapHealthPickup scrap;
 
     private bool respawning;
     public HealthBar healthBar;

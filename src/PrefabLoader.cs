@@ -15,10 +15,10 @@ public class PrefabLoader : MonoBehaviour
     public ShotgunShotController shotgunShot;
     public CannonShotController cannonShot;
     public GenericParticle deathParticle;
-    public ScrapHealth scrapHealth;
-    public BulletDamage bulletDamage;
-    public BulletSpeed bulletSpeed;
-    public TimeBetweenShots timeBetweenShots;
+    public ScrapHealthPickup scrapHealth;
+    public BulletDamagePickup bulletDamage;
+    public BulletSpeedPickup bulletSpeed;
+    public TimeBetweenShotsPickup timeBetweenShots;
 
     void Awake()
     {
@@ -33,9 +33,9 @@ public class PrefabLoader : MonoBehaviour
         deathParticle = (GenericParticle)Resources.Load("Prefabs/bullets/GenericParticle", typeof(GenericParticle));
         // Pickups are loaded as GameObjects and their component is then read, unlike bullets,
         // which are loaded as the component type directly.
-        scrapHealth = ((GameObject)Resources.Load("Prefabs/Pickups/ScrapPickups/ScrapHealth", typeof(GameObject))).GetComponent<ScrapHealth>();
-        bulletDamage = ((GameObject)Resources.Load("Prefabs/Pickups/StatModifiers/BulletDamage", typeof(GameObject))).GetComponent<BulletDamage>();
-        bulletSpeed = ((GameObject)Resources.Load("Prefabs/Pickups/StatModifiers/BulletSpeed", typeof(GameObject))).GetComponent<BulletSpeed>();
-        timeBetweenShots = ((GameObject)Resources.Load("Prefabs/Pickups/StatModifiers/TimeBetweenShots", typeof(GameObject))).GetComponent<TimeBetweenShots>();
+        scrapHealth = ((GameObject)Resources.Load("Prefabs/Pickups/ScrapPickups/ScrapHealth", typeof(GameObject))).GetComponent<ScrapHealthPickup>();
+        bulletDamage = ((GameObject)Resources.Load("Prefabs/Pickups/StatModifiers/BulletDamage", typeof(GameObject))).GetComponent<BulletDamagePickup>();
+        bulletSpeed = ((GameObject)Resources.Load("Prefabs/Pickups/StatModifiers/BulletSpeed", typeof(GameObject))).GetComponent<BulletSpeedPickup>();
+        timeBetweenShots = ((GameObject)Resources.Load("Prefabs/Pickups/StatModifiers/TimeBetweenShots", typeof(GameObject))).GetComponent<TimeBetweenShotsPickup>();
     }
 }

@@ -25,7 +25,6 @@ public class TemporaryPickupController : MonoBehaviour
     public void destroyObject()
     {
         gameObject.SetActive(false);
-        // Destroys the parent, so the pickup must always be placed under a container object.
-        Destroy(gameObject.transform.parent.gameObject);
+        Destroy(gameObject);
     }
 }

@@ -130,6 +130,21 @@ public class BulletController : MonoBehaviour
     {
         bulletColor = color;
     }
+    /// <summary>
+    /// Bursts into a level ring of twelve clusters, 30 degrees apart, half a unit above this bullet.
+    /// </summary>
+    protected void burstIntoClusters(float clusterSpeed, float clusterDamage)
+    {
+        ClusterController cluster = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>().loader.cluster;
+        Vector3 position = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
+        for (int angle = 0; angle < 360; angle += 30)
+        {
+            ClusterController shell = Instantiate(cluster, position, Quaternion.Euler(new Vector3(0, angle, 0)));
+            shell.setBulletColor(bulletColor);
+            shell.setBulletSpeed(clusterSpeed);
+            shell.setBulletDamage(clusterDamage);
+        }
+    }
 }
 /// <summary>
 /// Bullet with an extra speed term that the firing weapon fills in from how long the shot was
@@ -145,5 +160,78 @@ public class ChargeBulletController : BulletController
     public float getChargeSpeed()
     {
         return chargeSpeed;
+    }
+}
+/// <summary>
+/// Base of the eight weapons: the firing state and fire point that its holder hands on every frame, the
+/// gap between shots, and the damage, speed and gap modifiers that pickups and the bot difficulty step.
+/// </summary>
+public class Weapon : MonoBehaviour
+{
+    private float timeBetweenShots;
+    private string weaponName;
+    protected bool isFiring;
+    protected Transform firePoint;
+    protected float timeToFireNextShot;
+    protected float bulletSpeed;
+    protected Color bulletColor = Color.white;
+    protected float bulletDamageMod = 1;
+    protected float bulletSpeedMod = 1;
+    protected float timeBetweenShotsMod = 1;
+    protected float chargeLevel;
+    protected float maxChargeLevel;
+    protected bool isMaxCharge;
+
+    public Weapon(float timeBetweenShots, string weaponName)
+    {
+        this.timeBetweenShots = timeBetweenShots;
+        this.weaponName = weaponName;
+    }
+
+    /// <summary>
+    /// Called every frame by the holder; the weapon's own Update fires from the fire point along its
+    /// object's facing.
+    /// </summary>
+    public void Fire(bool isFiring, Transform firePoint, Quaternion rotation)
+    {
+        this.isFiring = isFiring;
+        this.firePoint = firePoint;
+    }
+
+    public float getTimeBetweenShots()
+    {
+        return timeBetweenShots;
+    }
+    public string getWeaponName()
+    {
+        return weaponName;
+    }
+    public void setBulletColor(Color color)
+    {
+        bulletColor = color;
+    }
+    public float getBulletDamageModifier()
+    {
+        return bulletDamageMod;
+    }
+    public void setBulletDamageModifier(float modifier)
+    {
+        bulletDamageMod = modifier;
+    }
+    public float getBulletSpeedModifier()
+    {
+        return bulletSpeedMod;
+    }
+    public void setBulletSpeedModifier(float modifier)
+    {
+        bulletSpeedMod = modifier;
+    }
+    public float getTimeBetweenShotsModifier()
+    {
+        return timeBetweenShotsMod;
+    }
+    public void setTimeBetweenShotsModifier(float modifier)
+    {
+        timeBetweenShotsMod = modifier;
     }
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Bullet that keeps a constant forward speed and is removed on the first wall, ground or target it
 /// hits.
 /// </summary>
-public class MiniGunShotController : BulletController
+public class MachineGunShotController : BulletController
 {
     void Start()
     {
