@@ -17,6 +17,22 @@ public class ArenaTests : ArenaTest
     }
 
     [Fact]
+    public void startSaysSoOfALineItCannotReadAndPlaysTheLinesItCan()
+    {
+        System.IO.TextReader input = System.Console.In;
+        System.IO.TextWriter output = System.Console.Out;
+        var printed = new System.IO.StringWriter();
+        System.Console.SetIn(new System.IO.StringReader("Jump 1\nW Fire 0.5\n"));
+        System.Console.SetOut(printed);
+        typeof(Arena).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
+        System.Console.SetIn(input);
+        System.Console.SetOut(output);
+        Assert.Contains("Cannot read \"Jump 1\"", printed.ToString());
+        Assert.Contains("Current Time: 1 | Previous Time: 0 | Longest Time: 0", printed.ToString());
+        Assert.Contains("weapon Machine Gun", printed.ToString());
+    }
+
+    [Fact]
     public void breakableWallBreaksAtZeroAndStandsWholeInTheSamePlaceAfterSixSeconds()
     {
         BreakableWallController wall = find<BreakableWallController>("BreakableWall");

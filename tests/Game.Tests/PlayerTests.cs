@@ -70,6 +70,36 @@ public class PlayerTests : ArenaTest
     }
 
     [Fact]
+    public void pickupsRaiseHealthWithoutLoweringItToAScrapCapAndTheTemporarySpeedEnds()
+    {
+        quiet("Bot", "Turret", "SpinTurret");
+        Arena.run(10);
+        take(all<MaxHealthPickup>()[0]);
+        Assert.Equal(150, player.getCurrentMaxHealth());
+        Assert.Equal(125, player.getCurrentHealth());
+        take(Object.Instantiate(loader.scrapHealth, safeSpot, Quaternion.identity));
+        Assert.Equal(125, player.getCurrentHealth());
+
+        take(all<SpeedPickup>()[0]);
+        take(all<TemporarySpeedPickup>()[0]);
+        Arena.press("W");
+        Arena.run(2 / 60f);
+        Assert.Equal(6 + 1 + 3, player.getTrackedVelocity());
+        Arena.press();
+        Arena.run(10);
+        Arena.press("W");
+        Arena.run(2 / 60f);
+        Assert.Equal(6 + 1, player.getTrackedVelocity());
+    }
+
+    void take(MonoBehaviour pickup)
+    {
+        player.transform.position = pickup.transform.position;
+        Arena.run(2 / 60f);
+        player.transform.position = safeSpot;
+    }
+
+    [Fact]
     public void bulletDamagePickupsRaiseTheHeldWeaponsModifierToItsCapAndAnUntakenOneGoesAfterFiveSeconds()
     {
         for (int i = 0; i < 7; i++)
