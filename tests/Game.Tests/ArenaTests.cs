@@ -22,7 +22,7 @@ public class ArenaTests : ArenaTest
         System.IO.TextReader input = System.Console.In;
         System.IO.TextWriter output = System.Console.Out;
         var printed = new System.IO.StringWriter();
-        System.Console.SetIn(new System.IO.StringReader("Jump 1\nW Fire 0.5\n"));
+        System.Console.SetIn(new System.IO.StringReader("Jump 1\nW Fire 1\n"));
         System.Console.SetOut(printed);
         typeof(Arena).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
         System.Console.SetIn(input);
