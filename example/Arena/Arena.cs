@@ -193,12 +193,11 @@ public static class Arena
         return o;
     }
 
-    static Collider box(GameObject o, Vector3 size, bool trigger)
+    static void box(GameObject o, Vector3 size, bool trigger)
     {
         Collider c = o.AddComponent<Collider>();
         c.size = size;
         c.isTrigger = trigger;
-        return c;
     }
 
     /// <summary>Gives the object a box collider and a renderer.</summary>

@@ -79,7 +79,7 @@ namespace UnityEngine
         public bool CompareTag(string tag) => this.tag == tag;
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-        /// <summary>Adds the component; its Awake runs at once when the object is active in the scene.</summary>
+        /// <summary>Adds the component; its Awake runs at once when the object is active.</summary>
         public Component AddComponent(Type type)
         {
             Component c = (Component)Activator.CreateInstance(type);
