@@ -51,9 +51,7 @@ public class ActiveObject : MonoBehaviour
     void createDeathParticle(Vector2 angle)
     {
         Transform o = gameObject.transform;
-        // The quaternion's x, y, z components are added to Euler degrees here, so the base is
-        // close to the raw angle offset rather than the object's actual rotation.
-        Quaternion offsetRotation = Quaternion.Euler(new Vector3(o.rotation.x + angle.x, o.rotation.y + angle.y, o.rotation.z));
+        Quaternion offsetRotation = Quaternion.Euler(new Vector3(angle.x, angle.y, 0));
         Quaternion rotation = o.rotation * offsetRotation;
 
         // Particles start half a unit above the pivot so they do not spawn inside the floor.

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UIElements;
 
@@ -66,8 +67,9 @@ public class ObjectSpawner : MonoBehaviour
         TurretBoundaryController boundaryController = spawns[rand].GetComponent<RespawnContainer>().respawnCheck;
 
         // A point whose boundary currently targets a bot or player is skipped and another random
-        // point is drawn.
-        if(boundaryController.getTargetedBot() || boundaryController.getTargetedPlayer())
+        // point is drawn, while some point is free; with none free, the drawn point is used.
+        if((boundaryController.getTargetedBot() || boundaryController.getTargetedPlayer())
+            && !spawns.All(s => s.GetComponent<RespawnContainer>().respawnCheck.getTargetedBot() || s.GetComponent<RespawnContainer>().respawnCheck.getTargetedPlayer()))
         {
             return getRespawnPointPosition(spawns);
         }

@@ -64,7 +64,7 @@ public class ProximityMineController : MonoBehaviour
         // Gets the froward reference angle
         Transform tr = gameObject.transform;
         // Creates the angles at which the cluster should be set
-        Quaternion spawnRotation = Quaternion.Euler(new Vector3(tr.rotation.x + x, tr.rotation.y + y, tr.rotation.z));
+        Quaternion spawnRotation = Quaternion.Euler(new Vector3(x, y, 0));
         // Combines the reference angle and interval angle
         Quaternion firingAngle = tr.rotation * spawnRotation;
         // Spaws the cluster at the point above the land mine

@@ -133,6 +133,11 @@ public class ArenaTests : ArenaTest
         Assert.True(bot.gameObject.activeSelf);
         Assert.Equal(80, bot.getCurrentHealth());
         Assert.True(flatDistance(points[1].transform.position, bot.transform.position) < 1);
+
+        // With every point held, the bot still returns, at a held one.
+        bot.setCurrentHealth(0);
+        Arena.run(3.2f);
+        Assert.True(bot.gameObject.activeSelf);
     }
 
     [Fact]
