@@ -15,7 +15,7 @@ public class ActiveObject : MonoBehaviour
 
     protected int currentHealth;
     protected int currentMaxHealth;
-    protected int defaultMaxHealh;
+    protected int defaultMaxHealth;
     protected bool isAlive;
 
     int explosionParticleSpeed = 25;
@@ -72,7 +72,7 @@ public class ActiveObject : MonoBehaviour
     }
     public int getDefaultMaxHealth()
     {
-        return defaultMaxHealh;
+        return defaultMaxHealth;
     }
     public int getCurrentMaxHealth()
     {

@@ -29,8 +29,8 @@ public class BotController : ActiveObject
         bulletSpeed = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>().loader.bulletSpeed;
         timeBetweenShots = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>().loader.timeBetweenShots;
         maxSpeed = 7; //Best config is somewhere around 6 not sure
-        defaultMaxHealh = 80;
-        currentHealth = defaultMaxHealh;
+        defaultMaxHealth = 80;
+        currentHealth = defaultMaxHealth;
         respawnTime = 3f;
         // currentMaxHealth is never set in this class, so this first call uses its default of 0;
         // Update sets the real maximum every frame.
@@ -40,8 +40,8 @@ public class BotController : ActiveObject
     // Update is called once per frame
     void Update()
     {
-        // The maximum is reset every frame, so the bar always scales against defaultMaxHealh.
-        healthBar.setMaxHealth(defaultMaxHealh);
+        // The maximum is reset every frame, so the bar always scales against defaultMaxHealth.
+        healthBar.setMaxHealth(defaultMaxHealth);
         healthBar.setHealth(currentHealth);
         playerObj = GameObject.FindGameObjectWithTag("Player");
         if (playerObj != null) //if the bot has found a player

@@ -18,13 +18,13 @@ public class EnemyTurretController : ActiveObject
     void Start()
     {
         scrap = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>().loader.scrapHealth;
-        defaultMaxHealh = 100;
-        currentHealth = defaultMaxHealh;
+        defaultMaxHealth = 100;
+        currentHealth = defaultMaxHealth;
         respawnTime = 10f;
         // Starting in the rising state makes a newly placed or respawned turret climb to
         // positionToGoTo before it can shoot.
         respawning = true;
-        healthBar.setMaxHealth(defaultMaxHealh);
+        healthBar.setMaxHealth(defaultMaxHealth);
     }
 
     // Update is called once per frame

@@ -10,7 +10,7 @@ public class GameManagerTimer : MonoBehaviour
     public float worldTimer;
     public float currentPlayerTime;
     public float previousplayerTime;
-    public float ongestPlayerTime;
+    public float longestPlayerTime;
     public bool currentlyActive;
     public bool recordTime;
     public TextMeshProUGUI textCurrentTime;
@@ -22,7 +22,7 @@ public class GameManagerTimer : MonoBehaviour
         worldTimer = 0;
         currentPlayerTime = 0;
         previousplayerTime = currentPlayerTime;
-        ongestPlayerTime = currentPlayerTime;
+        longestPlayerTime = currentPlayerTime;
         currentlyActive = true;
     }
 
@@ -39,9 +39,9 @@ public class GameManagerTimer : MonoBehaviour
         else if(recordTime)
         {
             previousplayerTime = currentPlayerTime;
-            if(currentPlayerTime > ongestPlayerTime)
+            if(currentPlayerTime > longestPlayerTime)
             {
-                ongestPlayerTime = currentPlayerTime;
+                longestPlayerTime = currentPlayerTime;
             }
             currentPlayerTime = 0;
             recordTime = false;
@@ -55,6 +55,6 @@ public class GameManagerTimer : MonoBehaviour
         textCurrentTime.text = "Current Time: " + Mathf.Round(currentPlayerTime);
         // Rounds to one decimal place, e.g. 12.345 becomes 123 times 0.1, about 12.3.
         textPreviousTime.text = "Previous Time: " + Mathf.Round(previousplayerTime * 10) * 0.1f;
-        textLongestTime.text = "Longest Time: " + Mathf.Round(ongestPlayerTime * 10) * 0.1f;
+        textLongestTime.text = "Longest Time: " + Mathf.Round(longestPlayerTime * 10) * 0.1f;
     }
 }

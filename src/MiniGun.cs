@@ -43,8 +43,8 @@ public class MiniGun : Weapon
             if (timeToFireNextShot <= 0)
             {
                 // Each bullet gets a random yaw within ±20 degrees of the gun's facing.
-                Quaternion buttleRotation = Quaternion.Euler(new Vector3(0, Random.Range(xAxisNegative, xAxisPositive), 0));
-                Quaternion firingAngle = transform.rotation * buttleRotation;
+                Quaternion bulletRotation = Quaternion.Euler(new Vector3(0, Random.Range(xAxisNegative, xAxisPositive), 0));
+                Quaternion firingAngle = transform.rotation * bulletRotation;
 
                 MachineGunShotController shell = Instantiate(bullet, firePoint.position, firingAngle);
                 // Speed and damage ignore the bot modifiers, so the step-ups in GameController do

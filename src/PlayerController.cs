@@ -47,8 +47,8 @@ public class PlayerController : ActiveObject
                 (Weapon)gameObject.AddComponent(typeof(PushBackGun)) };
             activeWeapon = weapons[0];
         }
-        defaultMaxHealh = 100;
-        currentMaxHealth = defaultMaxHealh;
+        defaultMaxHealth = 100;
+        currentMaxHealth = defaultMaxHealth;
         currentHealth = currentMaxHealth;
         respawnTime = 3f;
         isAlive = true;

@@ -53,12 +53,12 @@ public class Railgun : Weapon
             if (isMaxCharge)
             {
                 timeToFireNextShot = getTimeBetweenShots() * timeBetweenShotsMod;
-                RailgunShotController fullyChargedShought = Instantiate(bullet, firePoint.position, transform.rotation);
-                fullyChargedShought.setBulletSpeed(bulletSpeed * bulletSpeedMod);
-                fullyChargedShought.setBulletDamage(bulletDamage * bulletDamageMod);
+                RailgunShotController fullyChargedShot = Instantiate(bullet, firePoint.position, transform.rotation);
+                fullyChargedShot.setBulletSpeed(bulletSpeed * bulletSpeedMod);
+                fullyChargedShot.setBulletDamage(bulletDamage * bulletDamageMod);
                 // Railgun shots are the only ones here turned to collide, unlike mines.
-                fullyChargedShought.setBulletCollision(true);
-                fullyChargedShought.setBulletColor(bulletColor);
+                fullyChargedShot.setBulletCollision(true);
+                fullyChargedShot.setBulletColor(bulletColor);
                 isMaxCharge = false;
                 chargeLevel = 0;
             }
