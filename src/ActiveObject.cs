@@ -36,8 +36,7 @@ public class ActiveObject : MonoBehaviour
         ObjectSpawner spawnManager = GameObject.FindGameObjectWithTag("SpawnManager").GetComponent<ObjectSpawner>();
         GameObject[] respawns = GameObject.FindGameObjectsWithTag("RespawnPoint");
 
-        Vector3 spawnPoint = spawnManager.getRespawnPointPosition(respawns);
-        return spawnPoint;
+        return spawnManager.getRespawnPointPosition(respawns);
     }
     public void explodeOnDeath()
     {

@@ -26,7 +26,7 @@ public class PushBackGun : Weapon
         if (isFiring && timeToFireNextShot <= 0)
         {
             timeToFireNextShot = getTimeBetweenShots();
-            PushBackShotController shell = Instantiate(bullet, firePoint.position, transform.rotation);
+            Instantiate(bullet, firePoint.position, transform.rotation);
         }
 
         if (timeToFireNextShot > 0)

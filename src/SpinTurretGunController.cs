@@ -10,7 +10,7 @@ public class SpinTurretGunController : MonoBehaviour
 
     void Start()
     {
-        machineGun = machineGun = gameObject.AddComponent(typeof(MachineGun)) as MachineGun;
+        machineGun = gameObject.AddComponent(typeof(MachineGun)) as MachineGun;
         machineGun.setBulletColor(new Color(1, 0, 0));
         // With modifier 1.5 the 0.2 s base gap becomes 0.3 s.
         machineGun.setTimeBetweenShotsModifier(1.5f);

@@ -10,7 +10,7 @@ public class UnbreakableWallDamageBoundary : MonoBehaviour
         if (other.CompareTag("Player"))
         {
             PlayerController player = other.GetComponent<PlayerController>();
-            player.setCurrentHealth((int)Mathf.Round(player.getCurrentHealth() - 1));
+            player.setCurrentHealth(player.getCurrentHealth() - 1);
         }
     }
 }

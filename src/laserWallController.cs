@@ -73,7 +73,7 @@ public class laserWallController : MonoBehaviour
         if (other.CompareTag("Player") && canDamagePlayer)
         {
             PlayerController player = other.GetComponent<PlayerController>();
-            player.setCurrentHealth((int) Mathf.Round(player.getCurrentHealth() - 2));
+            player.setCurrentHealth(player.getCurrentHealth() - 2);
         }
     }
 }
