@@ -28,8 +28,8 @@ public class BotGunController : MonoBehaviour
         weapons = new Weapon[3] { machineGun, shotgun, railgun };
         // Random.Range with integer bounds excludes the upper bound, so each of the three weapons
         // has an equal chance.
-        activeWeapon = weapons[Random.Range(0, 3)];
-        activeWeapon.setBulletColor(new Color(1.0f, 0.0f, 0.0f));
+        activeWeapon = weapons[Random.Range(0, weapons.Length)];
+        activeWeapon.setBulletColor(Color.red);
         // Only the active weapon gets the red color and weaker, slower fire; the others are never
         // used.
         activeWeapon.setBulletDamageModifier(.5f);

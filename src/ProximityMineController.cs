@@ -71,7 +71,7 @@ public class ProximityMineController : MonoBehaviour
         Vector3 clusterShellPosition = new Vector3(tr.position.x, tr.position.y + 0.5f, tr.position.z);
         MachineGunShotController spawnedShell = Instantiate(cluster, clusterShellPosition, firingAngle);
         // Sets the shutter properties
-        spawnedShell.setBulletColor(new Color(1,0,0));
+        spawnedShell.setBulletColor(Color.red);
         spawnedShell.setBulletSpeed(clusterSpeed);
         spawnedShell.setBulletDamage(clusterDamage);
     }

@@ -11,7 +11,7 @@ public class SpinTurretGunController : MonoBehaviour
     void Start()
     {
         machineGun = gameObject.AddComponent(typeof(MachineGun)) as MachineGun;
-        machineGun.setBulletColor(new Color(1, 0, 0));
+        machineGun.setBulletColor(Color.red);
         // With modifier 1.5 the 0.2 s base gap becomes 0.3 s.
         machineGun.setTimeBetweenShotsModifier(1.5f);
     }

@@ -27,10 +27,10 @@ public class TurretGunController : MonoBehaviour
         shotgun = (Shotgun)gameObject.AddComponent(typeof(Shotgun));
         shotgun.setRequiresCharging(false);
         weapons = new Weapon[4] { machineGun, shotgun, railgun, minigun };
-        // The upper bound 4 is exclusive, so every index 0 to 3 can be chosen.
-        weapon = weapons[Random.Range(0, 4)];
+        // The upper bound is exclusive, so every index 0 to 3 can be chosen.
+        weapon = weapons[Random.Range(0, weapons.Length)];
         //customize color to differentiate from players
-        weapon.setBulletColor(new Color(1.0f, 0.0f, 0.0f));
+        weapon.setBulletColor(Color.red);
     }
 
     // Update is called once per frame
