@@ -61,16 +61,16 @@ public class ProximityMineController : MonoBehaviour
 
     private void createClusterShell(float x, float y)
     {
-        // Gets the froward reference angle
+        // Gets the forward reference angle
         Transform tr = gameObject.transform;
         // Creates the angles at which the cluster should be set
         Quaternion spawnRotation = Quaternion.Euler(new Vector3(x, y, 0));
         // Combines the reference angle and interval angle
         Quaternion firingAngle = tr.rotation * spawnRotation;
-        // Spaws the cluster at the point above the land mine
+        // Spawns the cluster at the point above the land mine
         Vector3 clusterShellPosition = new Vector3(tr.position.x, tr.position.y + 0.5f, tr.position.z);
         MachineGunShotController spawnedShell = Instantiate(cluster, clusterShellPosition, firingAngle);
-        // Sets the shutter properties
+        // Sets the shell properties
         spawnedShell.setBulletColor(Color.red);
         spawnedShell.setBulletSpeed(clusterSpeed);
         spawnedShell.setBulletDamage(clusterDamage);
